@@ -28,6 +28,21 @@ public class KongAPI : MonoBehaviour
     [NonSerialized]
     public static int KongDK_score;
 
+    /// <summary>
+    /// Full screen flags for the portal page.
+    /// </summary>
+    [NonSerialized]
+    public static int KongFS;
+
+    [NonSerialized]
+    public static int KongFS_do;
+
+    [NonSerialized]
+    public static int Kongescape;
+
+    [NonSerialized]
+    public static int Kongescape_do;
+
     public virtual void Awake()
     {
         // Kept across scene loads so the portal callback still finds this object by its name after
