@@ -34,7 +34,7 @@ public static class Commands
             case "click": Engine.Click(Number(w[1]), Number(w[2])); break;
             case "type": Engine.Type(rest); break;
             case "screen":
-                foreach (var item in Engine.Drawn) Engine.Print(item.ToString());
+                foreach (var item in Engine.Drawn.Where(i => i.kind != "label" || i.text != string.Empty)) Engine.Print(item.ToString());
                 foreach (var text in Engine.Live<GUIText>()) Engine.Print("guitext \"" + text.text + "\"");
                 break;
             case "find":

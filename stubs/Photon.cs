@@ -99,14 +99,17 @@ public static class PhotonNetwork
         });
     }
 
-    // A connection still being made has nothing to disconnect yet.
+    // A connection still being made has nothing to disconnect yet; the room is left with the answer.
     public static void Disconnect()
     {
         if (server == null) return;
         Engine.Print("photon: disconnect");
-        Leave();
-        server = null;
-        Answer("OnDisconnectedFromPhoton");
+        pending.Add(() =>
+        {
+            Leave();
+            server = null;
+            Engine.Broadcast("OnDisconnectedFromPhoton");
+        });
     }
 
     static void Leave()

@@ -160,8 +160,8 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            if (!Engine.quit) Engine.Print("quit");
             Engine.quit = true;
-            Engine.Print("quit");
         }
 
         // What the page around the player would be asked.

@@ -960,6 +960,8 @@ public class MainMatchmaker : MonoBehaviour
       PlayerPrefs.SetInt("CurrentRes", MainSettings.CurrentRes);
       PlayerPrefs.SetFloat("InputAudioVolume", MainSettings.InputAudioVolume);
 
+      // Back in START the player chooses a game again.
+      MainSettings.PLAY = 0;
       Destroy(gameObject);
       Application.LoadLevel("START");
     }
@@ -1438,6 +1440,37 @@ public class MainMatchmaker : MonoBehaviour
       GUI.color = colorW;
       GUI.Label(new Rect(Screen.width - 90 - NameWidth / 2, 50, 500, 40), "the ingame menu.");
       #endregion
+    }
+    #endregion
+
+    #region Game choice
+    // Once the region counts are in, the player picks a region, then a ranked game or a private
+    // one under the typed game name.
+    if (Application.loadedLevelName == "START" && MainSettings.PLAY == 0 && MainSettings.GoPlayerCounts == 1)
+    {
+      GUI.skin.font = font;
+      GUI.color = colorW;
+      if (GUI.Button(new Rect(Screen.width / 2 - 160, Screen.height / 2 - 60, 100, 30), "US (" + MainSettings.PlayerCountUS + ")"))
+        MainSettings.ServerToConnect = "US";
+      if (GUI.Button(new Rect(Screen.width / 2 - 50, Screen.height / 2 - 60, 100, 30), "EU (" + MainSettings.PlayerCountEU + ")"))
+        MainSettings.ServerToConnect = "EU";
+      if (GUI.Button(new Rect(Screen.width / 2 + 60, Screen.height / 2 - 60, 100, 30), "JP (" + MainSettings.PlayerCountJP + ")"))
+        MainSettings.ServerToConnect = "JP";
+      if (MainSettings.ServerToConnect != string.Empty)
+      {
+        GUI.Label(new Rect(Screen.width / 2 - 160, Screen.height / 2 - 20, 500, 30), "Server: " + MainSettings.ServerToConnect + " - Gamename:");
+        MainSettings.Gamename = GUI.TextField(new Rect(Screen.width / 2 - 160, Screen.height / 2 + 10, 320, 30), MainSettings.Gamename);
+        if (GUI.Button(new Rect(Screen.width / 2 - 160, Screen.height / 2 + 50, 155, 30), "Ranked"))
+        {
+          MainSettings.GameType = "ranked";
+          MainSettings.PLAY = 1;
+        }
+        if (GUI.Button(new Rect(Screen.width / 2 + 5, Screen.height / 2 + 50, 155, 30), "Private"))
+        {
+          MainSettings.GameType = "private";
+          MainSettings.PLAY = 1;
+        }
+      }
     }
     #endregion
 

@@ -28,7 +28,7 @@ public static class MainSettings {
     /// <summary>
     /// The resolutions the fullscreen key picks from, as "width,height".
     /// </summary>
-    static public List<string> Myresolutions = new List<string>();
+    static public List<string> Myresolutions = new List<string> { "1920,1080", "1280,720", "1024,768" };
 
     static public float PlayTimer;
 
