@@ -724,6 +724,10 @@ public class MainMatchmaker : MonoBehaviour
         Quaternion.Euler(0, 0, 0));
       ShowFinalScores = 1;
 
+      // The local kills go to the portal as this match's Score.
+      KongAPI.KongDK_score = LocalKills;
+      KongAPI.KongDK_finish = 1;
+
       if (MatchWinner.Split(","[0])[0] != PhotonNetwork.player.ID.ToString())
       {
         WinnerScreen = (GameObject)Instantiate(Resources.Load("WinningScreen,100.0,100.0,100.0"),
@@ -870,6 +874,26 @@ public class MainMatchmaker : MonoBehaviour
       {
         //Send stats to everyone
         numb = 1;
+        // Each player of the room who stands in no slot takes the first empty one, with no kills, and
+        // is announced.
+        foreach (PhotonPlayer player in PhotonNetwork.playerList)
+        {
+          alreadyInList = 0;
+          if (player.name == Scoreboard.Player1Name || player.name == Scoreboard.Player2Name || player.name == Scoreboard.Player3Name
+            || player.name == Scoreboard.Player4Name || player.name == Scoreboard.Player5Name || player.name == Scoreboard.Player6Name)
+            alreadyInList = 1;
+          if (alreadyInList == 0)
+          {
+            if (Scoreboard.Player1Name == "none") { Scoreboard.Player1Name = player.name; Scoreboard.Player1Kills = 0; }
+            else if (Scoreboard.Player2Name == "none") { Scoreboard.Player2Name = player.name; Scoreboard.Player2Kills = 0; }
+            else if (Scoreboard.Player3Name == "none") { Scoreboard.Player3Name = player.name; Scoreboard.Player3Kills = 0; }
+            else if (Scoreboard.Player4Name == "none") { Scoreboard.Player4Name = player.name; Scoreboard.Player4Kills = 0; }
+            else if (Scoreboard.Player5Name == "none") { Scoreboard.Player5Name = player.name; Scoreboard.Player5Kills = 0; }
+            else if (Scoreboard.Player6Name == "none") { Scoreboard.Player6Name = player.name; Scoreboard.Player6Kills = 0; }
+            JoinText = "- " + player.name.Split(","[0])[4] + " joined the game -";
+            JoinTextAlpha = 1;
+          }
+        }
         photonView.RPC("UpdateStatsOnAllOtherPlayers", PhotonTargets.Others,
           Scoreboard.Player1Name, Scoreboard.Player1Kills, Scoreboard.Player1Deaths,
           Scoreboard.Player2Name, Scoreboard.Player2Kills, Scoreboard.Player2Deaths,

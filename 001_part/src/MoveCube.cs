@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A player's networked body in the room, named after its owner's ID.
+/// A player's networked body in the room, named after its owner's ID. On its owner's client it
+/// brings up the death camera and sends the shots.
 /// </summary>
 public class MoveCube : MonoBehaviour {
 
@@ -26,4 +27,62 @@ public class MoveCube : MonoBehaviour {
     public float EnewPosX;
     public float EnewPosY;
     public float EnewPosZ;
+
+    private PhotonView photonView;
+
+    /// <summary>
+    /// Takes the owner's ID as its name and ID + "Model" for its model, as MainMatchmaker and Cam
+    /// look them up. This player's own body is on the layer that rays pass through.
+    /// </summary>
+    void Awake () {
+        photonView = (PhotonView)GetComponent("PhotonView");
+        name = photonView.owner.ID.ToString();
+        transform.Find("Model").name = name + "Model";
+        if (photonView.isMine)
+            gameObject.layer = 2;
+    }
+
+    /// <summary>
+    /// A new body is alive.
+    /// </summary>
+    void Start () {
+        if (photonView.isMine)
+            Cam.IsDeath = 0;
+    }
+
+    void Update () {
+        owner = photonView.owner.name;
+
+        // SendLife: alive again at the new place.
+        if (IsDeath == 3) {
+            transform.position = new Vector3(EnewPosX, EnewPosY, EnewPosZ);
+            IsDeath = 0;
+        }
+
+        if (photonView.isMine) {
+            // Death stops this player and brings up the death camera on the killer.
+            if (IsDeath == 1 && Cam.IsDeath == 0) {
+                Cam.IsDeath = 1;
+                GameObject deathCam = (GameObject)Instantiate(Resources.Load("DeathCameraDummy"), transform.position, Quaternion.identity);
+                ((__DeathCamera)deathCam.GetComponent("__DeathCamera")).WhoToFollow = KilledBy;
+            }
+
+            // Each new shot point goes out to the others.
+            if (Cam.RayHit != Cam.RayHitOld) {
+                Cam.RayHitOld = Cam.RayHit;
+                photonView.RPC("Shot", PhotonTargets.Others, Cam.RayHit);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A shot of this body's player: the probe for the others' shots starts at the point, facing
+    /// from this body, and leaves the hole.
+    /// </summary>
+    [RPC]
+    public void Shot (Vector3 point) {
+        Transform probe = GameObject.Find("BulletShooterOther").transform;
+        probe.position = point;
+        probe.rotation = Quaternion.LookRotation(point - transform.position);
+    }
 }
