@@ -10,7 +10,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityStandIn;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered }
 
 public class PhotonPlayer
 {

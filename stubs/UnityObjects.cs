@@ -24,7 +24,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Engine.Clone(original, position, rotation, null);
         public static void Destroy(Object obj) => Engine.Destroy(obj);
@@ -37,8 +36,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool kept, asset;
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -53,7 +50,6 @@ namespace UnityEngine
         public Renderer renderer => GetComponent<Renderer>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public AudioSource audio => GetComponent<AudioSource>();
-        public Collider collider => GetComponent<Collider>();
         public GUIText guiText => GetComponent<GUIText>();
 
         public T AddComponent<T>() where T : Component, new()
@@ -93,7 +89,6 @@ namespace UnityEngine
         public Renderer renderer => gameObject.renderer;
         public Rigidbody rigidbody => gameObject.rigidbody;
         public AudioSource audio => gameObject.audio;
-        public Collider collider => gameObject.collider;
         public GUIText guiText => gameObject.guiText;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public Component GetComponent(string type) => gameObject.GetComponent(type);
@@ -153,7 +148,6 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int childCount => children.Count;
         public Transform Find(string n) => children.FirstOrDefault(c => !c.gameObject.destroyed && c.name == n);
 
         public Matrix4x4 localToWorldMatrix
@@ -182,7 +176,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));

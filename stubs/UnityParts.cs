@@ -96,11 +96,7 @@ namespace UnityEngine
         public Texture(string name) { this.name = name; }
     }
 
-    public class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-    }
+    public class Font : Object { }
 
     public class Material : Object
     {
