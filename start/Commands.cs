@@ -54,7 +54,7 @@ public static class Commands
     {
         var go = GameObject.Find(objectName);
         var targets = go == null ? new (Component, MethodInfo)[0] : Engine.Live<MonoBehaviour>().Where(c => c.gameObject == go)
-            .Select(c => (c as Component, c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)))
+            .Select(c => (c as Component, Engine.Method(c, method)))
             .Where(t => t.Item2 != null && t.Item2.GetParameters().Length == args.Length).ToArray();
         if (targets.Length == 0) Engine.Print("nothing takes " + objectName + " " + method);
         foreach (var (c, m) in targets)

@@ -89,9 +89,9 @@ namespace UnityStandIn
             try { made = build(); }
             finally
             {
-                var made2 = awaitingAwake;
+                var built = awaitingAwake;
                 awaitingAwake = outer;
-                foreach (var c in made2.Where(c => !c.destroyed)) Send(c, "Awake");
+                foreach (var c in built.Where(c => !c.destroyed)) Send(c, "Awake");
             }
             return made;
         }
@@ -164,13 +164,20 @@ namespace UnityStandIn
         public static IEnumerable<T> Live<T>() where T : Component =>
             objects.Where(o => !o.destroyed).SelectMany(o => o.components).OfType<T>().Where(c => !c.destroyed).ToList();
 
-        // Calls a script's message, as Unity does, printing the script's exception and going on.
-        internal static object Send(Component c, string method, params object[] args)
+        // A script's method by name, public or not, as Unity and Photon find them.
+        public static MethodInfo Method(Component c, string name)
         {
-            var key = (c.GetType(), method);
+            var key = (c.GetType(), name);
             if (!methods.TryGetValue(key, out var m))
-                methods[key] = m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-            return m == null ? null : Call(c, m, args);
+                methods[key] = m = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return m;
+        }
+
+        // Calls a script's message, as Unity does, printing the script's exception and going on.
+        static void Send(Component c, string method)
+        {
+            var m = Method(c, method);
+            if (m != null) Call(c, m, new object[0]);
         }
 
         public static object Call(Component c, MethodInfo m, object[] args)
@@ -190,7 +197,7 @@ namespace UnityStandIn
         {
             foreach (var mb in Live<MonoBehaviour>())
             {
-                var m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var m = Method(mb, method);
                 if (m != null && !mb.destroyed) Call(mb, m, m.GetParameters().Length == args.Length ? args : new object[0]);
             }
         }
@@ -238,19 +245,23 @@ namespace UnityStandIn
         {
             Input.held.Add(key);
             Input.down.Add(key);
-            bool mouse = key >= KeyCode.Mouse0;
-            Event.current = new Event { type = mouse ? EventType.MouseDown : EventType.KeyDown, keyCode = mouse ? KeyCode.None : key, button = mouse ? key - KeyCode.Mouse0 : 0 };
+            Event.current = KeyEvent(key, EventType.KeyDown, EventType.MouseDown);
             // A locked cursor sits in the middle of the screen.
-            if (mouse) GUI.click = new Vector2(Screen.width / 2, Screen.height / 2);
+            if (key >= KeyCode.Mouse0) GUI.click = new Vector2(Screen.width / 2, Screen.height / 2);
         });
 
         public static void Release(KeyCode key) => inputEvents.Enqueue(() =>
         {
             Input.held.Remove(key);
             Input.up.Add(key);
-            bool mouse = key >= KeyCode.Mouse0;
-            Event.current = new Event { type = mouse ? EventType.MouseUp : EventType.KeyUp, keyCode = mouse ? KeyCode.None : key, button = mouse ? key - KeyCode.Mouse0 : 0 };
+            Event.current = KeyEvent(key, EventType.KeyUp, EventType.MouseUp);
         });
+
+        static Event KeyEvent(KeyCode key, EventType keyType, EventType mouseType)
+        {
+            bool mouse = key >= KeyCode.Mouse0;
+            return new Event { type = mouse ? mouseType : keyType, keyCode = mouse ? KeyCode.None : key, button = mouse ? key - KeyCode.Mouse0 : 0 };
+        }
 
         public static void Click(float x, float y) => inputEvents.Enqueue(() =>
         {

@@ -193,7 +193,7 @@ public class PhotonView : MonoBehaviour
         }
         foreach (var c in gameObject.components.OfType<MonoBehaviour>().ToList())
         {
-            var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var m = Engine.Method(c, methodName);
             if (m != null && m.GetCustomAttribute<RPC>() != null) Engine.Call(c, m, parameters);
         }
     }
