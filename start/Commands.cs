@@ -23,29 +23,38 @@ public static class Commands
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return;
         string rest = line.Trim().Substring(w[0].Length).Trim();
-        switch (w[0])
+        try
         {
-            case "frames":
-                for (int i = int.Parse(w[1]); i > 0 && !Engine.quit; i--) Engine.RunFrame();
-                break;
-            case "down": Engine.Press(Engine.Key(rest)); break;
-            case "up": Engine.Release(Engine.Key(rest)); break;
-            case "look": Engine.Look(Number(w[1]), Number(w[2])); break;
-            case "click": Engine.Click(Number(w[1]), Number(w[2])); break;
-            case "type": Engine.Type(rest); break;
-            case "screen":
-                foreach (var item in Engine.Drawn.Where(i => i.kind != "label" || i.text != string.Empty)) Engine.Print(item.ToString());
-                foreach (var text in Engine.Live<GUIText>()) Engine.Print("guitext \"" + text.text + "\"");
-                break;
-            case "find":
-                var go = GameObject.Find(rest);
-                Engine.Print(go != null ? Engine.Describe(go) : "no object " + rest);
-                break;
-            case "join":
-                PhotonNetwork.Join(w[1], new Vector3(Number(w[2]), Number(w[3]), Number(w[4])));
-                break;
-            case "send": Send(w[1], w[2], w.Skip(3).ToArray()); break;
-            default: Engine.Print("unknown command: " + w[0]); break;
+            switch (w[0])
+            {
+                case "frames":
+                    for (int i = int.Parse(w[1]); i > 0 && !Engine.quit; i--) Engine.RunFrame();
+                    break;
+                case "down": Engine.Press(Engine.Key(rest)); break;
+                case "up": Engine.Release(Engine.Key(rest)); break;
+                case "look": Engine.Look(Number(w[1]), Number(w[2])); break;
+                case "click": Engine.Click(Number(w[1]), Number(w[2])); break;
+                case "type": Engine.Type(rest); break;
+                case "screen":
+                    foreach (var item in Engine.Drawn.Where(i => i.kind != "label" || i.text != string.Empty)) Engine.Print(item.ToString());
+                    foreach (var text in Engine.Live<GUIText>()) Engine.Print("guitext \"" + text.text + "\"");
+                    break;
+                case "find":
+                    var go = GameObject.Find(rest);
+                    Engine.Print(go != null ? Engine.Describe(go) : "no object " + rest);
+                    break;
+                case "join" or "leave" when PhotonNetwork.room == null: Engine.Print(w[0] + ": no room joined yet"); break;
+                case "join":
+                    PhotonNetwork.Join(w[1], new Vector3(Number(w[2]), Number(w[3]), Number(w[4])));
+                    break;
+                case "leave": PhotonNetwork.Leave(rest); break;
+                case "send": Send(w[1], w[2], w.Skip(3).ToArray()); break;
+                default: Engine.Print("unknown command: " + w[0]); break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
+        {
+            Engine.Print("cannot run \"" + line.Trim() + "\": " + (e is IndexOutOfRangeException ? "a value is missing" : e.Message));
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Decal System (Edelweiss.DecalSystem): a plain stand-in, since cutting decal meshes
-// would outgrow its callers. The decals mesh keeps its projectors and the meshes they fall on, and
-// DS_Decals shows each new hole by printing where it is, keeping them all.
+// would outgrow its callers. The decals mesh keeps its projectors, and DS_Decals shows each new hole
+// by printing where it is, keeping them all.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityStandIn;
@@ -25,14 +25,14 @@ namespace Edelweiss.DecalSystem
 
     public class DecalsMesh
     {
-        public readonly DS_Decals Decals;
         public readonly List<DecalProjector> Projectors = new List<DecalProjector>();
-        public readonly List<Mesh> Meshes = new List<Mesh>();
 
-        public DecalsMesh(DS_Decals decals) { Decals = decals; }
+        public DecalsMesh(DS_Decals decals) { }
 
         public void AddProjector(DecalProjector projector) => Projectors.Add(projector);
-        public void Add(Mesh mesh, Matrix4x4 worldToMesh, Matrix4x4 meshToWorld) => Meshes.Add(mesh);
+
+        // The stand-in keeps no meshes to cut the holes against.
+        public void Add(Mesh mesh, Matrix4x4 worldToMesh, Matrix4x4 meshToWorld) { }
 
         // The stand-in keeps no vertices to push off the surface.
         public void OffsetActiveProjectorVertices() { }

@@ -265,7 +265,7 @@ namespace UnityStandIn
 
         public static void Click(float x, float y) => inputEvents.Enqueue(() =>
         {
-            Event.current = new Event { type = EventType.MouseDown, mousePosition = new Vector2(x, y) };
+            Event.current = new Event { type = EventType.MouseDown };
             GUI.click = new Vector2(x, y);
         });
 

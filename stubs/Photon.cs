@@ -172,6 +172,21 @@ public static class PhotonNetwork
         return p;
     }
 
+    // Another player's client leaves this client's room: its player goes, then its body.
+    public static void Leave(string name)
+    {
+        var p = room.players.FirstOrDefault(x => x != player && x.name.Split(',')[4] == name);
+        if (p == null)
+        {
+            Engine.Print("photon: no player " + name + " in the room");
+            return;
+        }
+        room.players.Remove(p);
+        Engine.Print("photon: " + name + " left");
+        var body = GameObject.Find(p.ID.ToString());
+        if (body != null) UnityEngine.Object.Destroy(body);
+    }
+
     static string Format(float f) => f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
 }
 

@@ -19,14 +19,13 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2
     }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+    public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7 }
 
     public class Event
     {
         public EventType type = EventType.Repaint;
         public KeyCode keyCode;
         public int button;
-        public Vector2 mousePosition;
         public bool isKey => type == EventType.KeyDown || type == EventType.KeyUp;
         public static Event current = new Event();
         public override string ToString() => "Event:" + type + (isKey ? " " + keyCode : string.Empty);
@@ -65,7 +64,7 @@ namespace UnityEngine
         public GUIStyle GetStyle(string name) => style;
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { StretchToFill, ScaleToFit }
 
     public static class GUI
     {
@@ -219,8 +218,7 @@ namespace UnityEngine
 
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Values().TryGetValue(key, out var v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0);
-        public static float GetFloat(string key, float defaultValue) => Values().TryGetValue(key, out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
+        public static float GetFloat(string key) => Values().TryGetValue(key, out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : 0;
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
     }

@@ -19,7 +19,6 @@ namespace UnityEngine
         static bool Gone(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => Gone(a) ? Gone(b) : !Gone(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Gone(o);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
@@ -90,10 +89,8 @@ namespace UnityEngine
         public Rigidbody rigidbody => gameObject.rigidbody;
         public AudioSource audio => gameObject.audio;
         public GUIText guiText => gameObject.guiText;
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
 
         // A copy for a cloned object; components holding their own state copy it here.
         internal virtual Component CopyTo(GameObject go)

@@ -8,10 +8,7 @@ using UnityStandIn;
 
 namespace UnityEngine
 {
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public class BoxCollider : Collider { }
 
@@ -25,7 +22,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
         public Transform transform => collider?.transform;
     }
@@ -44,7 +40,7 @@ namespace UnityEngine
             Vector3 dir = direction.normalized;
             float best = distance;
             bool found = false;
-            foreach (var col in Engine.Live<Collider>().Where(c => c.enabled && ((1 << c.gameObject.layer) & layerMask) != 0))
+            foreach (var col in Engine.Live<Collider>().Where(c => ((1 << c.gameObject.layer) & layerMask) != 0))
             {
                 Matrix4x4 toLocal = col.transform.worldToLocalMatrix;
                 Vector3 o = toLocal.MultiplyPoint(origin), d = toLocal.MultiplyVector(dir);
@@ -68,7 +64,7 @@ namespace UnityEngine
                 found = true;
                 hitInfo = new RaycastHit
                 {
-                    point = origin + dir * near, distance = near, collider = col,
+                    point = origin + dir * near, collider = col,
                     normal = toLocal.transpose.MultiplyVector(n).normalized
                 };
             }
@@ -92,7 +88,6 @@ namespace UnityEngine
     public class Texture : Object
     {
         public float mipMapBias;
-        public Texture() { }
         public Texture(string name) { this.name = name; }
     }
 
@@ -129,7 +124,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
     }
 

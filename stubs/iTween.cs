@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour
 {
     class Tween
     {
-        public string axis, ease;
+        public string ease;
         public float from, to, time, elapsed;
     }
 
@@ -35,7 +35,7 @@ public class iTween : MonoBehaviour
             if (!args.ContainsKey(axis)) continue;
             it.tweens[kind + axis] = new Tween
             {
-                axis = axis, to = Convert.ToSingle(args[axis]), from = Get(it.transform, kind + axis),
+                to = Convert.ToSingle(args[axis]), from = Get(it.transform, kind + axis),
                 time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1, ease = (string)args["easetype"] ?? "linear"
             };
         }

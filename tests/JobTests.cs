@@ -118,6 +118,7 @@ public class JobTests
         var body = World.Find("Player1");
         w.Run("down W", "frames 20", "up W", "frames 5");
         Assert.True(body.position.z > 1 && System.Math.Abs(body.position.x) < 0.01f);
+        Assert.Equal(body.position, World.Find("1").position);
         w.Run("down D", "frames 20", "up D", "frames 5");
         Assert.True(body.position.x > 1);
         w.Run("look 60 0", "frames 1", "down W", "frames 20", "up W", "frames 5");
@@ -175,8 +176,10 @@ public class JobTests
     public void Hitting_another_player_kills_him_and_counts_after_the_warmup()
     {
         using var w = new World();
-        w.Duel().Run("down Mouse0", "frames 2", "up Mouse0", "frames 2");
+        w.Duel(bobAlive: false).Run("down Mouse0", "frames 2", "up Mouse0", "frames 2");
         Assert.Equal(1, w.Count("sound: hit"));
+        Assert.False(w.Shows("- You killed Bob -"));
+        w.Run("send MainMatchmaker SendLife 2 0 1 12", "frames 40", "down Mouse0", "frames 2", "up Mouse0", "frames 2");
         Assert.True(w.Shows("- You killed Bob -"));
         Assert.Equal(1, World.Script<MoveCube>("2").IsDeath);
         Assert.Equal(1, World.Board.Player1Kills);
@@ -201,7 +204,7 @@ public class JobTests
         Assert.Equal(0, Cam.IsDeath);
         Assert.Null(World.Find("DeathCameraDummy(Clone)"));
         Assert.Equal(0, World.Script<MoveCube>("1").IsDeath);
-        Assert.Equal(World.Find("Main Camera").position, World.Find("1").position);
+        Assert.Equal(World.Find("Player1").position, World.Find("1").position);
     }
 
     [Fact]
@@ -216,7 +219,7 @@ public class JobTests
         w.Run("join F 5 1 5", "frames 2");
         Assert.Equal(0, MainMatchmaker.Warmup);
         Assert.Equal(1, Cam.IsDeath);
-        Assert.Equal(1, World.Script<MoveCube>("3").IsDeath);
+        Assert.All(new[] { "1", "2", "3", "4", "5", "6" }, id => Assert.Equal(1, World.Script<MoveCube>(id).IsDeath));
         Assert.True(w.Shows("- The match has started! -"));
         Assert.False(PhotonNetwork.room.visible);
     }

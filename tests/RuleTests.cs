@@ -12,7 +12,7 @@ public class RuleTests
     public void The_scoreboard_ranks_by_kills_equal_kills_share_a_place_and_empty_slots_come_last()
     {
         using var w = new World();
-        w.Play().Run("join B 5 1 5", "join C 5 1 5", "join D 5 1 5", "frames 60");
+        w.Play().Run("join B 5 1 5", "join C 5 1 5", "join D 5 1 5", "frames 60", "leave B");
         var board = World.Board;
         board.Player1Kills = 5;
         board.Player2Name = "none";
@@ -82,12 +82,17 @@ public class RuleTests
     public void A_player_alone_in_the_room_wins_once_the_warmup_is_over()
     {
         using var w = new World();
-        w.Play().Run("frames 100");
+        w.Play("duel").Run("frames 100");
         Assert.Equal(0, MainMatchmaker.MatchFinish);
-        w.Run("send MainMatchmaker WarmupToZeroAndTheWinner none", "frames 1");
+        w.Run("join Bob 0 1 12", "frames 60");
+        Assert.Equal((0, 0), (MainMatchmaker.Warmup, MainMatchmaker.MatchFinish));
+        w.Run("leave Bob", "frames 1");
+        Assert.Null(World.Find("2"));
         Assert.Equal(1, MainMatchmaker.MatchFinish);
         Assert.Equal(PhotonNetwork.playerName, MainMatchmaker.MatchWinner);
         Assert.True(w.Shows("- Finish! -"));
+        w.Run("frames 260");
+        Assert.NotNull(World.Find("WinnerGuiW(Clone)"));
     }
 
     [Fact]

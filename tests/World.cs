@@ -66,13 +66,14 @@ public sealed class World : IDisposable
         return Run("frames 5");
     }
 
-    // A private game with Bob in front of the player, past the warmup, the player alive again.
-    public World Duel()
+    // A private game with Bob in front of the player, past the warmup, the player alive again; Bob
+    // is still dead from the warmup's end unless he is brought back.
+    public World Duel(bool bobAlive = true)
     {
         Play("duel").Run("frames 100", "join Bob 0 1 12", "frames 60", "down Mouse0", "frames 1", "up Mouse0", "frames 40");
         Assert.Equal(0, MainMatchmaker.Warmup);
         Assert.Equal(0, Cam.IsDeath);
-        return this;
+        return bobAlive ? Run("send MainMatchmaker SendLife 2 0 1 12", "frames 1") : this;
     }
 
     // Bob comes back to life where he stood, and the player kills him through the master.

@@ -724,9 +724,11 @@ public class MainMatchmaker : MonoBehaviour
         Quaternion.Euler(0, 0, 0));
       ShowFinalScores = 1;
 
+      #region Kongregate
       // The local kills go to the portal as this match's Score.
       KongAPI.KongDK_score = LocalKills;
       KongAPI.KongDK_finish = 1;
+      #endregion
 
       if (MatchWinner.Split(","[0])[0] != PhotonNetwork.player.ID.ToString())
       {
@@ -870,12 +872,9 @@ public class MainMatchmaker : MonoBehaviour
         MainCameraScript.HitEnemy = "none";
       }
 
-      if (PhotonNetwork.isMasterClient && ScoreboardUpdateRate == 0)
-      {
-        //Send stats to everyone
-        numb = 1;
-        // Each player of the room who stands in no slot takes the first empty one, with no kills, and
-        // is announced.
+      // Each player of the room who stands in no slot takes the first empty one, with no kills, and is
+      // announced, before the warmup's end is checked.
+      if (PhotonNetwork.isMasterClient)
         foreach (PhotonPlayer player in PhotonNetwork.playerList)
         {
           alreadyInList = 0;
@@ -894,6 +893,10 @@ public class MainMatchmaker : MonoBehaviour
             JoinTextAlpha = 1;
           }
         }
+      if (PhotonNetwork.isMasterClient && ScoreboardUpdateRate == 0)
+      {
+        //Send stats to everyone
+        numb = 1;
         photonView.RPC("UpdateStatsOnAllOtherPlayers", PhotonTargets.Others,
           Scoreboard.Player1Name, Scoreboard.Player1Kills, Scoreboard.Player1Deaths,
           Scoreboard.Player2Name, Scoreboard.Player2Kills, Scoreboard.Player2Deaths,

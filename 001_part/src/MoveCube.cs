@@ -76,6 +76,14 @@ public class MoveCube : MonoBehaviour {
     }
 
     /// <summary>
+    /// Alive, this player's own body stands where the player stands once the frame's moves are done.
+    /// </summary>
+    void LateUpdate () {
+        if (photonView.isMine && IsDeath == 0 && Cam.IsDeath == 0)
+            transform.position = GameObject.Find("Player1").transform.position;
+    }
+
+    /// <summary>
     /// A shot of this body's player: the probe for the others' shots starts at the point, facing
     /// from this body, and leaves the hole.
     /// </summary>
