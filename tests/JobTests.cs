@@ -48,30 +48,36 @@ public class JobTests
     {
         string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt");
         Color colour;
-        using (var w = new World(prefs))
+        try
         {
-            w.Named();
-            Assert.Equal(new[] { KeyCode.W, KeyCode.S, KeyCode.A, KeyCode.D, KeyCode.Space, KeyCode.Tab, KeyCode.F, KeyCode.T },
-                new[] { MainSettings.InputForward, MainSettings.InputBackward, MainSettings.InputLeft, MainSettings.InputRight,
-                        MainSettings.InputJump, MainSettings.InputIngameMenu, MainSettings.InputFullscreen, MainSettings.InputChat });
-            Assert.Equal((1.5f, 1f, 11), (MainSettings.InputMousespeed, MainSettings.InputAudioVolume, MainSettings.FOV));
-            colour = MainMatchmaker.MyColor;
-            w.Run("frames 20");
-            Assert.Contains("InputForward\t119", File.ReadAllText(prefs));
-            w.Run("click 640 315", "frames 1", "click 550 425", "frames 5");
-            MainSettings.InputJump = KeyCode.J;
-            w.Run("down Tab", "frames 2", "click 400 370", "frames 3");
-            Assert.Contains("InputJump\t106", File.ReadAllText(prefs));
-            w.Run("down Escape", "frames 1");
-            Assert.True(Engine.quit);
+            using (var w = new World(prefs))
+            {
+                w.Named();
+                Assert.Equal(new[] { KeyCode.W, KeyCode.S, KeyCode.A, KeyCode.D, KeyCode.Space, KeyCode.Tab, KeyCode.F, KeyCode.T },
+                    new[] { MainSettings.InputForward, MainSettings.InputBackward, MainSettings.InputLeft, MainSettings.InputRight,
+                            MainSettings.InputJump, MainSettings.InputIngameMenu, MainSettings.InputFullscreen, MainSettings.InputChat });
+                Assert.Equal((1.5f, 1f, 11), (MainSettings.InputMousespeed, MainSettings.InputAudioVolume, MainSettings.FOV));
+                colour = MainMatchmaker.MyColor;
+                w.Run("frames 20");
+                Assert.Contains("InputForward\t119", File.ReadAllText(prefs));
+                w.Run("click 640 315", "frames 1", "click 550 425", "frames 5");
+                MainSettings.InputJump = KeyCode.J;
+                w.Run("down Tab", "frames 2", "click 400 370", "frames 3");
+                Assert.Contains("InputJump\t106", File.ReadAllText(prefs));
+                w.Run("down Escape", "frames 1");
+                Assert.True(Engine.quit);
+            }
+            using (var w = new World(prefs))
+            {
+                w.Named();
+                Assert.Equal(colour, MainMatchmaker.MyColor);
+                Assert.Equal(KeyCode.J, MainSettings.InputJump);
+            }
         }
-        using (var w = new World(prefs))
+        finally
         {
-            w.Named();
-            Assert.Equal(colour, MainMatchmaker.MyColor);
-            Assert.Equal(KeyCode.J, MainSettings.InputJump);
+            File.Delete(prefs);
         }
-        File.Delete(prefs);
     }
 
     [Fact]
@@ -141,8 +147,14 @@ public class JobTests
         w.Run("look 0 200", "frames 1");
         Assert.Equal(271, World.Find("Main Camera").eulerAngles.x, 2);
         w.Run("down W", "frames 30");
-        Assert.Equal(World.Find("Player1").position.y + 0.45f, World.Find("Main Camera").position.y, 2);
+        var body = World.Find("Player1");
+        var camera = World.Find("Main Camera");
+        Assert.Equal(body.position.y + 0.45f, camera.position.y, 2);
         Assert.True(World.Find("WaffeInstaDummy").localPosition.z < -0.05f);
+        w.Run("up W", "frames 30");
+        Assert.True(body.position.x > 1 && body.position.z > 2);
+        Assert.Equal(body.position.x, camera.position.x, 2);
+        Assert.Equal(body.position.z, camera.position.z, 2);
     }
 
     [Fact]
@@ -153,13 +165,15 @@ public class JobTests
         Assert.Equal(1, w.Count("sound: fire"));
         Assert.True(GameObject.Find("WAFFE_InstaModelMuzzle1").renderer.material.GetColor("_TintColor").a > 0.8f);
         var weapon = World.Find("WAFFEInsta1");
-        float nearest = 1;
+        float nearest = 1, largest = 0;
         for (int i = 0; i < 40; i++)
         {
             w.Run("frames 1");
             nearest = System.Math.Min(nearest, weapon.localPosition.z);
+            largest = System.Math.Max(largest, World.Find("duese1").localScale.y);
         }
         Assert.Equal(0.199f, nearest);
+        Assert.Equal(1.33f, largest);
         Assert.Equal(0.576f, weapon.localPosition.z);
         Assert.Equal(1, World.Find("duese1").localScale.y);
         Assert.True(GameObject.Find("WAFFE_InstaModelMuzzle1").renderer.material.GetColor("_TintColor").a < 0);
@@ -216,6 +230,7 @@ public class JobTests
         foreach (var name in new[] { "B", "C", "D", "E" }) w.Run("join " + name + " 5 1 5");
         w.Run("frames 60");
         Assert.Equal(1, MainMatchmaker.Warmup);
+        Assert.True(PhotonNetwork.room.visible);
         w.Run("join F 5 1 5", "frames 2");
         Assert.Equal(0, MainMatchmaker.Warmup);
         Assert.Equal(1, Cam.IsDeath);
@@ -250,7 +265,8 @@ public class JobTests
         Assert.True(w.Shows("- Finish! -"));
         w.Run("frames 260");
         Assert.NotNull(World.Find("WinnerGuiW(Clone)"));
-        Assert.NotNull(World.Find(MainMatchmaker.MatchWinner.Split(',')[0] == "1" ? "DeathCameraDummy" : "DeathCameraDummy(Clone)"));
+        Assert.Equal(PhotonNetwork.playerName, MainMatchmaker.MatchWinner);
+        Assert.NotNull(World.Find("DeathCameraDummy"));
         Assert.True(w.Shows("has won the match!") && w.Shows("1. Alice") && w.Shows("K: 30"));
         Assert.Equal(1, w.Count("page call: kongregate.stats.submit(Score, 30)"));
         Assert.True(w.Shows("Submitted"));
@@ -274,7 +290,9 @@ public class JobTests
     public void Chat_sends_the_typed_line_with_the_name_and_Escape_cancels()
     {
         using var w = new World();
-        w.Play().Run("frames 5", "down Return", "frames 12");
+        w.Play().Run("frames 5", "down W", "frames 1", "down Return", "frames 12");
+        Assert.False(w.Shows("Say:"));
+        w.Run("up Return", "up W", "frames 5", "down Return", "frames 12");
         Assert.True(w.Shows("Say:"));
         w.Run("type hello", "frames 1", "up Return", "frames 2");
         Assert.True(w.Shows("Alice: hello"));
@@ -288,6 +306,11 @@ public class JobTests
     [Fact]
     public void Tab_opens_the_menu_with_the_warning_and_Disconnect_returns_to_START()
     {
+        using (var duel = new World())
+        {
+            duel.Duel().Run("down Tab", "frames 1", "up Tab", "frames 1");
+            Assert.True(duel.Shows("- Disconnect -") && !duel.Shows("Match in progress!"));
+        }
         using var w = new World();
         w.Play();
         foreach (var name in new[] { "B", "C", "D", "E", "F" }) w.Run("join " + name + " 5 1 5");
@@ -307,7 +330,7 @@ public class JobTests
         w.Play().Run("frames 30");
         Assert.True(w.Shows("Ping:0 | Fps:50") && w.Shows("Press [Tab] to open") && w.Shows("the ingame menu."));
         w.Run("down W", "frames 10");
-        Assert.NotEqual("0", World.Script<GUIText>("Speed").text);
+        Assert.True(float.Parse(World.Script<GUIText>("Speed").text, System.Globalization.CultureInfo.InvariantCulture) > 0);
         var weapon = GameObject.Find("WAFFEInsta1").renderer.material;
         Assert.Equal(MainMatchmaker.MyColor, weapon.GetColor("_SpecColor"));
         Assert.Equal(-0.5f, weapon.mainTexture.mipMapBias);

@@ -72,10 +72,14 @@ public class RuleTests
     [Fact]
     public void The_map_vote_takes_the_most_votes_and_a_tie_goes_to_the_earlier_map()
     {
-        using var w = new World();
-        w.Play().Run("send MainMatchmaker WarmupToZeroAndTheWinner none", "frames 260");
-        w.Run("send MainMatchmaker MyMapVote Cyro x", "send MainMatchmaker MyMapVote Ubahn x", "frames 1300");
-        Assert.Equal("DM-UbahnV1", Application.loadedLevelName);
+        foreach (var (votes, map) in new[] { ("Room1 Ubahn", "DM-RoomV4"), ("Room1 Cyro", "DM-RoomV4"), ("Cyro Ubahn", "DM-UbahnV1") })
+            using (var w = new World())
+            {
+                w.Play().Run("send MainMatchmaker WarmupToZeroAndTheWinner none", "frames 260");
+                foreach (var vote in votes.Split(' ')) w.Run("send MainMatchmaker MyMapVote " + vote + " x");
+                w.Run("frames 1300");
+                Assert.Equal(map, Application.loadedLevelName);
+            }
     }
 
     [Fact]
