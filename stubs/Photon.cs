@@ -99,9 +99,10 @@ public static class PhotonNetwork
         });
     }
 
-    // A connection still being made has nothing to disconnect yet; the room is left with the answer.
+    // A connection still being made is dropped; the room is left with the answer.
     public static void Disconnect()
     {
+        connecting = null;
         if (server == null) return;
         Engine.Print("photon: disconnect");
         pending.Add(() =>

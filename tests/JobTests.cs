@@ -131,6 +131,7 @@ public class JobTests
         Assert.True(body.position.x > 3);
         w.Run("down Space", "frames 1", "up Space", "frames 8");
         Assert.True(body.position.y > 1);
+        Assert.Equal(1, w.Count("sound: jump"));
         w.Run("frames 60");
         Assert.Equal(0.45f, body.position.y, 3);
     }
@@ -203,8 +204,11 @@ public class JobTests
     public void Killed_the_player_stops_and_watches_the_killer_until_firing_respawns_him()
     {
         using var w = new World();
-        w.Duel().Run("send MainMatchmaker SendKill 2 1", "frames 2");
+        int holes = w.Duel().Run("look 0 -10", "frames 1").Count("hole at");
+        w.Run("down Mouse0", "send MainMatchmaker SendKill 2 1", "frames 3");
         Assert.True(w.Shows("- Bob killed you -"));
+        Assert.Equal(holes + 1, w.Count("hole at"));
+        w.Run("up Mouse0", "frames 1");
         Assert.Equal(1, Cam.IsDeath);
         Assert.Equal(new Vector3(0, 1, 12), World.Find("DeathCameraDummy(Clone)").position);
         var prompt = GameObject.Find("PressFire").renderer.material;
@@ -296,6 +300,10 @@ public class JobTests
         Assert.True(w.Shows("Say:"));
         w.Run("type hello", "frames 1", "up Return", "frames 2");
         Assert.True(w.Shows("Alice: hello"));
+        w.Run("down T", "frames 12", "up T", "type hi", "frames 1", "down T", "frames 2", "up T", "frames 2");
+        Assert.True(w.Shows("Say:"));
+        w.Run("down Return", "frames 2", "up Return", "frames 2");
+        Assert.True(w.Shows("Alice: hi"));
         w.Run("down T", "frames 12", "up T", "type secret", "frames 1", "down Escape", "up Escape", "frames 3");
         Assert.False(w.Shows("Say:") || w.Shows("Alice: secret"));
         for (int i = 1; i <= 6; i++) w.Run("send MainMatchmaker SendChat line" + i);

@@ -104,13 +104,13 @@ public class Cam : MonoBehaviour {
 
         // Either mouse button fires, but only while alive and while the match is running.
         if (Input.GetMouseButton(0)  ||  Input.GetMouseButton(1)) {
+            // LeftMouse is true only in the frame a shot starts; the raycast further down
+            // reads it.
+            LeftMouse = false;
             if ((Cam.IsDeath == 0)  &&  (MainMatchmaker.MatchFinish == 0)) {
 
 
 
-                // LeftMouse is true only in the frame a shot starts; the raycast further down
-                // reads it.
-                LeftMouse = false;
                 // LeftMouseDelay is the recharge. It is 1 after a shot and falls by 1.5 per
                 // second, so the next shot comes after about 0.67 s.
                 if (LeftMouseDelay == 0) {

@@ -514,7 +514,7 @@ public class MainMatchmaker : MonoBehaviour
       }
     }
 
-    if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(MainSettings.InputChat))
+    if (!PchatStart && (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(MainSettings.InputChat)))
     {
       if (IngameMenu.OptionsOpen == 0 && Application.loadedLevelName != "START"
         && !Player.Mforward && !Player.Mback && !Player.Mleft && !Player.Mright && !Player.BUTTON_JUMP_DOWN)
@@ -999,7 +999,7 @@ public class MainMatchmaker : MonoBehaviour
         PreConnectC += 1;
         if (PreConnectC == 2) this.PreConnect("EU");
         if (PreConnectC == 3) this.PreConnect("JP");
-        if (PreConnectC == 3)
+        if (PreConnectC == 4)
         {
           PreConnectC = 0;
           MainSettings.GoPlayerCounts = 1;
@@ -1042,7 +1042,7 @@ public class MainMatchmaker : MonoBehaviour
     {
       if (PreConnectC == 1) MainSettings.PlayerCountUS = PhotonNetwork.countOfPlayers-1;
       if (PreConnectC == 2) MainSettings.PlayerCountEU = PhotonNetwork.countOfPlayers-1;
-      if (PreConnectC == 0) MainSettings.PlayerCountJP = PhotonNetwork.countOfPlayers-1;
+      if (PreConnectC == 3) MainSettings.PlayerCountJP = PhotonNetwork.countOfPlayers-1;
 
       print(PhotonNetwork.countOfPlayers.ToString());
       

@@ -129,8 +129,10 @@ public class Player : MonoBehaviour {
             jumpspeed = 0.14f;
             jumping = 1;
 
-            if (jumpsounddelay == 0)
+            if (jumpsounddelay == 0) {
                 jumpsounddelay = 1;
+                audio.PlayOneShot(jump);
+            }
         }
 
 
