@@ -1,14 +1,13 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
-using UnityScript.Lang;
+using System.Globalization;
+using UnityEngine;
 
 [System.Serializable]
-public class Scoreboard : UnityEngine.MonoBehaviour
+public class Scoreboard : MonoBehaviour
 {
-	public UnityEngine.Font font;
-	public UnityEngine.Color colorB;
-	public UnityEngine.Color colorW;
+	public Font font;
+	public Color colorB;
+	public Color colorW;
 	private int numb;
 	public int PlayerCount;
 	public string Player1Name;
@@ -41,8 +40,8 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 	private int GuiPlace;
 	private int GuiPlaceSub;
 	private int GuiKillsB4;
-	public UnityEngine.Texture ScoreBG;
-	public UnityEngine.Texture ScoreBG2;
+	public Texture ScoreBG;
+	public Texture ScoreBG2;
 	public int YourPlace;
 	public Scoreboard()
 	{
@@ -63,7 +62,7 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// The "START" level shows no scoreboard, so the slot values are left as they are there.
-		if (UnityEngine.Application.loadedLevelName != "START")
+		if (Application.loadedLevelName != "START")
 		{
 			// Empty slots are given -1 kills so they rank below any real player with zero kills.
 			if (Player1Name == "none")
@@ -101,9 +100,9 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (UnityEngine.Application.loadedLevelName != "START")
+		if (Application.loadedLevelName != "START")
 		{
-			UnityEngine.GUI.skin.font = font;
+			GUI.skin.font = font;
 			// The reset is repeated here so a name cleared after Update still ranks last in this
 			// frame's draw.
 			if (Player1Name == "none")
@@ -159,37 +158,37 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 				// Selection pass: each loop round picks the highest-kill player not yet taken. The
 				// strict less-than keeps the later slot on a tie, so equal scores go out in
 				// reverse slot order.
-				if (((Player1TakeOutList == 0) && (GuiKills < Player1Kills)))
+				if (Player1TakeOutList == 0 && GuiKills < Player1Kills)
 				{
 					GuiName = Player1Name;
 					GuiKills = Player1Kills;
 					GuiDeaths = Player1Deaths;
 				}
-				if (((Player2TakeOutList == 0) && (GuiKills < Player2Kills)))
+				if (Player2TakeOutList == 0 && GuiKills < Player2Kills)
 				{
 					GuiName = Player2Name;
 					GuiKills = Player2Kills;
 					GuiDeaths = Player2Deaths;
 				}
-				if (((Player3TakeOutList == 0) && (GuiKills < Player3Kills)))
+				if (Player3TakeOutList == 0 && GuiKills < Player3Kills)
 				{
 					GuiName = Player3Name;
 					GuiKills = Player3Kills;
 					GuiDeaths = Player3Deaths;
 				}
-				if (((Player4TakeOutList == 0) && (GuiKills < Player4Kills)))
+				if (Player4TakeOutList == 0 && GuiKills < Player4Kills)
 				{
 					GuiName = Player4Name;
 					GuiKills = Player4Kills;
 					GuiDeaths = Player4Deaths;
 				}
-				if (((Player5TakeOutList == 0) && (GuiKills < Player5Kills)))
+				if (Player5TakeOutList == 0 && GuiKills < Player5Kills)
 				{
 					GuiName = Player5Name;
 					GuiKills = Player5Kills;
 					GuiDeaths = Player5Deaths;
 				}
-				if (((Player6TakeOutList == 0) && (GuiKills < Player6Kills)))
+				if (Player6TakeOutList == 0 && GuiKills < Player6Kills)
 				{
 					GuiName = Player6Name;
 					GuiKills = Player6Kills;
@@ -197,33 +196,33 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 				}
 				// Marking is by name, so two slots with the same name string are both removed in
 				// one round and a later round draws nothing.
-				if ((GuiName == Player1Name))
+				if (GuiName == Player1Name)
 				{
 					Player1TakeOutList = 1;
 				}
-				if ((GuiName == Player2Name))
+				if (GuiName == Player2Name)
 				{
 					Player2TakeOutList = 1;
 				}
-				if ((GuiName == Player3Name))
+				if (GuiName == Player3Name)
 				{
 					Player3TakeOutList = 1;
 				}
-				if ((GuiName == Player4Name))
+				if (GuiName == Player4Name)
 				{
 					Player4TakeOutList = 1;
 				}
-				if ((GuiName == Player5Name))
+				if (GuiName == Player5Name)
 				{
 					Player5TakeOutList = 1;
 				}
-				if ((GuiName == Player6Name))
+				if (GuiName == Player6Name)
 				{
 					Player6TakeOutList = 1;
 				}
 				// Tied kills share a place: with kills 5,5,3 the places come out 1,1,2. The place
 				// number rises by one per distinct score, not by rows skipped.
-				if (((GuiKillsB4 == GuiKills) && (GuiPlaceSub > 0)))
+				if (GuiKillsB4 == GuiKills && GuiPlaceSub > 0)
 				{
 				}
 				else
@@ -232,48 +231,44 @@ public class Scoreboard : UnityEngine.MonoBehaviour
 				}
 				GuiPlace = GuiPlaceSub;
 				GuiKillsB4 = GuiKills;
-				if (((GuiName != "none") && (MainMatchmaker.MatchFinish == 0)))
+				if (GuiName != "none" && MainMatchmaker.MatchFinish == 0)
 				{
 					// The name packs colour and display text as comma-separated fields. Fields 1
 					// to 3 are parsed as red, green and blue with invariant culture so a decimal
 					// point reads the same in any locale, and field 4 is the shown name. Fewer
 					// than five fields throws here.
-					UnityEngine.GUI.color = new UnityEngine.Color(float.Parse(GuiName.ToString().Split(new char[] {","[0]})[1], System.Globalization.CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.ToString().Split(new char[] {","[0]})[2], System.Globalization.CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.ToString().Split(new char[] {","[0]})[3], System.Globalization.CultureInfo.InvariantCulture.NumberFormat)) - new UnityEngine.Color(((float)0), ((float)0), ((float)0), 0.4f);
+					GUI.color = new Color(float.Parse(GuiName.Split(',')[1], CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.Split(',')[2], CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.Split(',')[3], CultureInfo.InvariantCulture.NumberFormat)) - new Color(0, 0, 0, 0.4f);
 					// Rows are 30 pixels apart: row 1 draws its background at y -20 and its text
 					// at y 15.
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)0), ((float)(-50 + (numb * 30))), ((float)300), ((float)100)), ScoreBG, UnityEngine.ScaleMode.ScaleToFit, true, ((float)6));
-					UnityEngine.GUI.color = colorB;
+					GUI.DrawTexture(new Rect(0, -50 + numb * 30, 300, 100), ScoreBG, ScaleMode.ScaleToFit, true, 6);
+					GUI.color = colorB;
 					// The dark copy is drawn two pixels right and down before the light copy to
 					// give the text a drop shadow, so the colorB labels must come before the
 					// colorW ones.
-					UnityEngine.GUI.Label(new UnityEngine.Rect(((float)17), ((float)(-15 + (numb * 30) + 2)), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)GuiPlace), ". "), ((string)GuiName.Split(new char[] {","[0]})[4])));
-					UnityEngine.GUI.Label(new UnityEngine.Rect(((float)202), ((float)(-15 + (numb * 30) + 2)), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition("K: ", ((object)GuiKills)));
-					UnityEngine.GUI.color = colorW;
-					UnityEngine.GUI.Label(new UnityEngine.Rect(((float)15), ((float)(-15 + (numb * 30))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)GuiPlace), ". "), ((string)GuiName.Split(new char[] {","[0]})[4])));
-					UnityEngine.GUI.Label(new UnityEngine.Rect(((float)200), ((float)(-15 + (numb * 30))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition("K: ", ((object)GuiKills)));
+					GUI.Label(new Rect(17, -15 + numb * 30 + 2, 800, 50), GuiPlace + ". " + GuiName.Split(',')[4]);
+					GUI.Label(new Rect(202, -15 + numb * 30 + 2, 800, 50), "K: " + GuiKills);
+					GUI.color = colorW;
+					GUI.Label(new Rect(15, -15 + numb * 30, 800, 50), GuiPlace + ". " + GuiName.Split(',')[4]);
+					GUI.Label(new Rect(200, -15 + numb * 30, 800, 50), "K: " + GuiKills);
 				}
-				if ((GuiName != "none"))
+				if (GuiName != "none")
 				{
-					if (((MainMatchmaker.MatchFinish == 1) && (MainMatchmaker.MatchFinishShow == 1)))
+					if (MainMatchmaker.MatchFinish == 1 && MainMatchmaker.MatchFinishShow == 1)
 					{
-						UnityEngine.GUI.color = new UnityEngine.Color(float.Parse(GuiName.ToString().Split(new char[] {","[0]})[1], System.Globalization.CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.ToString().Split(new char[] {","[0]})[2], System.Globalization.CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.ToString().Split(new char[] {","[0]})[3], System.Globalization.CultureInfo.InvariantCulture.NumberFormat)) - new UnityEngine.Color(((float)0), ((float)0), ((float)0), 0.4f);
+						GUI.color = new Color(float.Parse(GuiName.Split(',')[1], CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.Split(',')[2], CultureInfo.InvariantCulture.NumberFormat), float.Parse(GuiName.Split(',')[3], CultureInfo.InvariantCulture.NumberFormat)) - new Color(0, 0, 0, 0.4f);
 						// The final table is centred: x starts 130 left of mid-screen and is
 						// pushed down by 40% of the screen height. The text offsets (19 and 204,
 						// plus 2 for the shadow) match the in-match layout.
-						UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(((int)(((float)(UnityEngine.Screen.width / 2)))) - 130)), ((float)(-50 + (numb * 30) + (UnityEngine.Screen.height * 0.4f))), ((float)300), ((float)100)), ScoreBG2, UnityEngine.ScaleMode.ScaleToFit, true, ((float)6));
-						UnityEngine.GUI.color = colorB;
-						UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(((int)(((float)(((int)(((float)(UnityEngine.Screen.width / 2)))) - 130)) + 19)) + 2)), ((float)(-15 + (numb * 30) + 2 + (UnityEngine.Screen.height * 0.4f))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)GuiPlace), ". "), ((string)GuiName.Split(new char[] {","[0]})[4])));
-						UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(((int)(((float)(((int)(((float)(UnityEngine.Screen.width / 2)))) - 130)) + 204)) + 2)), ((float)(-15 + (numb * 30) + 2 + (UnityEngine.Screen.height * 0.4f))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition("K: ", ((object)GuiKills)));
-						UnityEngine.GUI.color = colorW;
-						UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(((int)(((float)(((int)(((float)(UnityEngine.Screen.width / 2)))) - 130)) + 19)))), ((float)(-15 + (numb * 30) + (UnityEngine.Screen.height * 0.4f))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)GuiPlace), ". "), ((string)GuiName.Split(new char[] {","[0]})[4])));
-						UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(((int)(((float)(((int)(((float)(UnityEngine.Screen.width / 2)))) - 130)) + 204)))), ((float)(-15 + (numb * 30) + (UnityEngine.Screen.height * 0.4f))), ((float)800), ((float)50)), Boo.Lang.Runtime.RuntimeServices.op_Addition("K: ", ((object)GuiKills)));
+						GUI.DrawTexture(new Rect(Screen.width / 2 - 130, -50 + numb * 30 + Screen.height * 0.4f, 300, 100), ScoreBG2, ScaleMode.ScaleToFit, true, 6);
+						GUI.color = colorB;
+						GUI.Label(new Rect(Screen.width / 2 - 130 + 19 + 2, -15 + numb * 30 + 2 + Screen.height * 0.4f, 800, 50), GuiPlace + ". " + GuiName.Split(',')[4]);
+						GUI.Label(new Rect(Screen.width / 2 - 130 + 204 + 2, -15 + numb * 30 + 2 + Screen.height * 0.4f, 800, 50), "K: " + GuiKills);
+						GUI.color = colorW;
+						GUI.Label(new Rect(Screen.width / 2 - 130 + 19, -15 + numb * 30 + Screen.height * 0.4f, 800, 50), GuiPlace + ". " + GuiName.Split(',')[4]);
+						GUI.Label(new Rect(Screen.width / 2 - 130 + 204, -15 + numb * 30 + Screen.height * 0.4f, 800, 50), "K: " + GuiKills);
 					}
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
