@@ -1,7 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class BulletDecals : UnityEngine.MonoBehaviour
@@ -27,28 +24,24 @@ public class BulletDecals : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		m_Decals = ((DS_Decals)UnityEngine.GameObject.Find("Bullet Decals MainPlayer").GetComponentInChildren(typeof(DS_Decals)));
+		m_Decals = (DS_Decals)UnityEngine.GameObject.Find("Bullet Decals MainPlayer").GetComponentInChildren(typeof(DS_Decals));
 		// The holes take the local player's colour at 0.9 alpha.
 		UnityEngine.GameObject.Find("Bullet Decals MainPlayer/Decals Mesh Renderer").renderer.material.color = MainMatchmaker.MyColor;
-		float _opacity = 0.9F;
-		UnityEngine.Color _tempColor;
-		_tempColor = UnityEngine.GameObject.Find("Bullet Decals MainPlayer/Decals Mesh Renderer").renderer.material.color;
-		_tempColor.a = _opacity;
-		UnityEngine.GameObject.Find("Bullet Decals MainPlayer/Decals Mesh Renderer").renderer.material.color = _tempColor;
+		UnityEngine.Color holeColor = UnityEngine.GameObject.Find("Bullet Decals MainPlayer/Decals Mesh Renderer").renderer.material.color;
+		holeColor.a = 0.9f;
+		UnityEngine.GameObject.Find("Bullet Decals MainPlayer/Decals Mesh Renderer").renderer.material.color = holeColor;
 		m_DecalsMesh = new Edelweiss.DecalSystem.DecalsMesh(m_Decals);
 		m_DecalsMeshCutter = new Edelweiss.DecalSystem.DecalsMeshCutter();
 		m_WorldToDecalsMatrix = m_Decals.CachedTransform.worldToLocalMatrix;
-		int _tempInt;
-		_tempInt = 9999;
 		// The probe starts parked at 9999 so it does nothing until moved below 800.
-		this.transform.position = new UnityEngine.Vector3(this.transform.position.x, _tempInt, this.transform.position.z);
+		this.transform.position = new UnityEngine.Vector3(this.transform.position.x, 9999, this.transform.position.z);
 	}
 
 	public virtual void Update()
 	{
 		// The decal probe moves only while below 800. Parking it at 9999 idles it until something
 		// else moves it down again.
-		if ((!(this.transform.position.y >= 800)))
+		if (this.transform.position.y < 800)
 		{
 			// Each frame it steps half a unit backwards along its own z and casts 3 units
 			// forwards, so the cast reaches just past where it started.
@@ -58,7 +51,7 @@ public class BulletDecals : UnityEngine.MonoBehaviour
 			{
 				// Only objects named "mesh" get marks. A hit without a MeshCollider or a shared
 				// mesh leaves the probe moving.
-				if ((hit.transform.name == "mesh"))
+				if (hit.transform.name == "mesh")
 				{
 					// The projector starts 0.04 units back along the shot direction (0.02 times a
 					// length-2 vector) so the cut covers the surface.
@@ -67,17 +60,13 @@ public class BulletDecals : UnityEngine.MonoBehaviour
 					// A random spin about the surface normal keeps repeated holes from looking the
 					// same.
 					projectorRotation *= UnityEngine.Quaternion.Euler(0f, UnityEngine.Random.value * 360, 0f);
-					UnityEngine.MeshCollider _tempCollider = hit.collider.GetComponent<UnityEngine.MeshCollider>();
-					UnityEngine.Mesh meshToDecal = default(UnityEngine.Mesh);
-					if ((_tempCollider != null))
+					UnityEngine.MeshCollider meshCollider = hit.collider.GetComponent<UnityEngine.MeshCollider>();
+					UnityEngine.Mesh meshToDecal = null;
+					if (meshCollider != null)
 					{
-						meshToDecal = null;
-						if ((_tempCollider != null))
-						{
-							meshToDecal = _tempCollider.sharedMesh;
-						}
+						meshToDecal = meshCollider.sharedMesh;
 					}
-					if ((meshToDecal != null))
+					if (meshToDecal != null)
 					{
 						Edelweiss.DecalSystem.DecalProjector tempProjector = new Edelweiss.DecalSystem.DecalProjector(projectorPosition, projectorRotation, decalScale, cullingAngle, meshOffset, 0, 0);
 						m_DecalProjectors.Add(tempProjector);
@@ -88,17 +77,11 @@ public class BulletDecals : UnityEngine.MonoBehaviour
 						m_DecalsMeshCutter.CutDecalsPlanes(m_DecalsMesh);
 						m_DecalsMesh.OffsetActiveProjectorVertices();
 						m_Decals.UpdateDecalsMeshes(m_DecalsMesh);
-						int _tempInt2;
-						_tempInt2 = 9999;
 						// After one mark the probe is parked so each shot leaves a single hole.
-						this.transform.position = new UnityEngine.Vector3(this.transform.position.x, _tempInt2, this.transform.position.z);
+						this.transform.position = new UnityEngine.Vector3(this.transform.position.x, 9999, this.transform.position.z);
 					}
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

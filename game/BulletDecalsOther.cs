@@ -1,7 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class BulletDecalsOther : UnityEngine.MonoBehaviour
@@ -15,7 +12,7 @@ public class BulletDecalsOther : UnityEngine.MonoBehaviour
 	private UnityEngine.Vector3 decalScale;
 	private float cullingAngle;
 	private float meshOffset;
-	private int go;
+	private int setupStep;
 	public string DecalOther;
 	public UnityEngine.Vector3 OtherEnemyPos;
 
@@ -35,29 +32,27 @@ public class BulletDecalsOther : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Setup waits until DecalOther names a decal object. go moves 0 to 1 to 2 in turn, so the
-		// find and the mesh build each run once.
-		if ((DecalOther != "none" && go == 0))
+		// Setup waits until DecalOther names a decal object. setupStep moves 0 to 1 to 2 in turn, so
+		// the find and the mesh build each run once.
+		if (DecalOther != "none" && setupStep == 0)
 		{
 			// Find returns null for an unknown name, and this line would then throw every frame
-			// while go stays 0.
-			m_Decals = ((DS_Decals)UnityEngine.GameObject.Find(DecalOther).GetComponentInChildren(typeof(DS_Decals)));
-			go = 1;
+			// while setupStep stays 0.
+			m_Decals = (DS_Decals)UnityEngine.GameObject.Find(DecalOther).GetComponentInChildren(typeof(DS_Decals));
+			setupStep = 1;
 		}
-		if ((go == 1))
+		if (setupStep == 1)
 		{
 			// The mesh and cutter are built a frame after the find, and the probe is parked in the
 			// same step.
 			m_DecalsMesh = new Edelweiss.DecalSystem.DecalsMesh(m_Decals);
 			m_DecalsMeshCutter = new Edelweiss.DecalSystem.DecalsMeshCutter();
 			m_WorldToDecalsMatrix = m_Decals.CachedTransform.worldToLocalMatrix;
-			int _tempInt;
-			_tempInt = 9999;
-			this.transform.position = new UnityEngine.Vector3(this.transform.position.x, _tempInt, this.transform.position.z);
-			go = 2;
+			this.transform.position = new UnityEngine.Vector3(this.transform.position.x, 9999, this.transform.position.z);
+			setupStep = 2;
 		}
-		// Marking waits for go 2, so a probe moved before setup ends draws nothing.
-		if ((!(this.transform.position.y >= 800) && go == 2))
+		// Marking waits for setupStep 2, so a probe moved before setup ends draws nothing.
+		if (this.transform.position.y < 800 && setupStep == 2)
 		{
 			// The probe steps back half a unit and casts 3 forwards, the same as for the local
 			// player.
@@ -65,24 +60,20 @@ public class BulletDecalsOther : UnityEngine.MonoBehaviour
 			UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 			if (UnityEngine.Physics.Raycast(this.transform.position, this.transform.TransformDirection(0f, 0f, 1f), out hit, 3f))
 			{
-				if ((hit.transform.name == "mesh"))
+				if (hit.transform.name == "mesh")
 				{
 					// The projector is offset 0.04 back along the shot direction, with a random
 					// spin about the normal.
 					UnityEngine.Vector3 projectorPosition = hit.point - decalProjectorOffset * this.transform.TransformDirection(0f, 0f, 2f);
 					UnityEngine.Quaternion projectorRotation = UnityEngine.Quaternion.LookRotation(this.transform.up, -this.transform.forward);
 					projectorRotation *= UnityEngine.Quaternion.Euler(0f, UnityEngine.Random.value * 360, 0f);
-					UnityEngine.MeshCollider _tempCollider = hit.collider.GetComponent<UnityEngine.MeshCollider>();
-					UnityEngine.Mesh meshToDecal = default(UnityEngine.Mesh);
-					if ((_tempCollider != null))
+					UnityEngine.MeshCollider meshCollider = hit.collider.GetComponent<UnityEngine.MeshCollider>();
+					UnityEngine.Mesh meshToDecal = null;
+					if (meshCollider != null)
 					{
-						meshToDecal = null;
-						if ((_tempCollider != null))
-						{
-							meshToDecal = _tempCollider.sharedMesh;
-						}
+						meshToDecal = meshCollider.sharedMesh;
 					}
-					if ((meshToDecal != null))
+					if (meshToDecal != null)
 					{
 						Edelweiss.DecalSystem.DecalProjector tempProjector = new Edelweiss.DecalSystem.DecalProjector(projectorPosition, projectorRotation, decalScale, cullingAngle, meshOffset, 0, 0);
 						m_DecalProjectors.Add(tempProjector);
@@ -91,17 +82,11 @@ public class BulletDecalsOther : UnityEngine.MonoBehaviour
 						m_DecalsMeshCutter.CutDecalsPlanes(m_DecalsMesh);
 						m_DecalsMesh.OffsetActiveProjectorVertices();
 						m_Decals.UpdateDecalsMeshes(m_DecalsMesh);
-						int _tempInt2;
-						_tempInt2 = 9999;
 						// The probe is parked after one mark so each shot leaves one hole.
-						this.transform.position = new UnityEngine.Vector3(this.transform.position.x, _tempInt2, this.transform.position.z);
+						this.transform.position = new UnityEngine.Vector3(this.transform.position.x, 9999, this.transform.position.z);
 					}
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
