@@ -47,16 +47,14 @@ public class KongAPI : MonoBehaviour
     {
         // Kept across scene loads so the portal callback still finds this object by its name after
         // the level changes.
-        Object.DontDestroyOnLoad(((Component)this.transform).gameObject);
+        Object.DontDestroyOnLoad(this.transform.gameObject);
         // Builds one JavaScript snippet that calls initAPI only when the portal support object
         // exists on the page; 'KongAPI' must match this GameObject's name for the callback to
         // arrive.
-        UnityEngine.Application.ExternalEval(Boo.Lang.Runtime.RuntimeServices
-            .op_Addition(Boo.Lang.Runtime.RuntimeServices
-                .op_Addition(
-                    "if(typeof(kongregateUnitySupport) != 'undefined'){",
-                    " kongregateUnitySupport.initAPI('KongAPI', 'OnKongregateAPILoaded');"),
-                "};"));
+        UnityEngine.Application.ExternalEval(
+            "if(typeof(kongregateUnitySupport) != 'undefined'){"
+            + " kongregateUnitySupport.initAPI('KongAPI', 'OnKongregateAPILoaded');"
+            + "};");
     }
 
     public virtual void Update()
@@ -115,12 +113,12 @@ public class KongAPI : MonoBehaviour
             // At 80 pixels per second the banner rises from -120 to its resting -17 in about 1.3
             // seconds, then holds until 10 seconds have passed since it started.
             this.PosY += UnityEngine.Time.deltaTime * 80;
-            if (!(this.PosY < -17f))
+            if (this.PosY >= -17f)
             {
                 this.PosY = -17f;
             }
 
-            if (!(this.timeB < 10f))
+            if (this.timeB >= 10f)
             {
                 this.animate = 2;
             }
@@ -131,7 +129,7 @@ public class KongAPI : MonoBehaviour
             // Slides back out at the same speed and resets the timer so the next submission
             // replays the full animation.
             this.PosY -= UnityEngine.Time.deltaTime * 80;
-            if (!(this.PosY > -120f))
+            if (this.PosY <= -120f)
             {
                 this.PosY = -120f;
                 this.timeB = 0;
@@ -156,9 +154,5 @@ public class KongAPI : MonoBehaviour
     public virtual void OnKongregateAPILoaded(object userInfoString)
     {
         kongC = "yes";
-    }
-
-    public virtual void Main()
-    {
     }
 }
