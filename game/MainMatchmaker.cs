@@ -214,12 +214,12 @@ public class MainMatchmaker : MonoBehaviour
   {
     this.PreConnect("US");
     // Initially, a map is randomly selected
-    float _mapRandom1 = UnityEngine.Random.value;
-    if (_mapRandom1 <= (float)1/3) WhatMapToStart = "DM-RoomV4";
-    if (_mapRandom1 > (float)1 / 3 && _mapRandom1 < (float)2 / 3) WhatMapToStart = "DM-UbahnV1";
-    if (_mapRandom1 >= (float)2 / 3) WhatMapToStart = "DM-CryoV1";
+    float mapRandom = UnityEngine.Random.value;
+    if (mapRandom <= 1f / 3) WhatMapToStart = "DM-RoomV4";
+    if (mapRandom > 1f / 3 && mapRandom < 2f / 3) WhatMapToStart = "DM-UbahnV1";
+    if (mapRandom >= 2f / 3) WhatMapToStart = "DM-CryoV1";
     print(WhatMapToStart);
-    print(_mapRandom1);
+    print(mapRandom);
 
     this.Pname = PlayerName.Name;
     this.Pchat = string.Empty;
@@ -277,7 +277,6 @@ public class MainMatchmaker : MonoBehaviour
   public void Update()
   {
     #region Disconnect Rule
-    Boolean A = true;
     if (MainSettings.PlayTimer > 14 && Disc == 0)
     {
         Disc = 1;
@@ -494,8 +493,8 @@ public class MainMatchmaker : MonoBehaviour
           Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
         else
           Screen.SetResolution(
-          int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].ToString().Split(","[0])[0]),
-          int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].ToString().Split(","[0])[1]), true);
+          int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].Split(","[0])[0]),
+          int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].Split(","[0])[1]), true);
 
         #region Kongregate
         KongAPI.KongFS = 1;
@@ -520,7 +519,7 @@ public class MainMatchmaker : MonoBehaviour
         && !Player.Mforward && !Player.Mback && !Player.Mleft && !Player.Mright && !Player.BUTTON_JUMP_DOWN)
       {
         PchatStart = !PchatStart;
-        if (PchatStart == A)
+        if (PchatStart)
         {
           PchatDeleteFirstChar = 1;
           Pchat = string.Empty;
@@ -763,9 +762,8 @@ public class MainMatchmaker : MonoBehaviour
         ScriptMyDeathCam.WhoToFollow = WinnerScreen.name;
         ScriptMyDeathCam.DontCollide = 1;
 
-        int back4 = -21;
         Vector3 deathCameraPosition = GameObject.Find("DeathCamera").transform.localPosition;
-        deathCameraPosition.z = back4;
+        deathCameraPosition.z = -21;
         GameObject.Find("DeathCamera").transform.localPosition = deathCameraPosition;
       }
     }
@@ -1103,8 +1101,8 @@ public class MainMatchmaker : MonoBehaviour
               Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
             else
               Screen.SetResolution(
-              int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].ToString().Split(","[0])[0]),
-              int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].ToString().Split(","[0])[1]), true);
+              int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].Split(","[0])[0]),
+              int.Parse(MainSettings.Myresolutions[MainSettings.CurrentRes].Split(","[0])[1]), true);
           }
           else
             Screen.SetResolution(1280, 720, false);
@@ -1198,10 +1196,7 @@ public class MainMatchmaker : MonoBehaviour
       GUI.Label(new Rect(Screen.width - 180, Screen.height * 0.5F - 83 + 375 - 30, 500, 100), MapVoteCounter + " seconds");
 
       GUI.color = colorW;
-      int _colorVar1 = 1;
-      Color _colorFor1 = GUI.backgroundColor;
-      _colorFor1.a = _colorVar1;
-      GUI.backgroundColor = _colorFor1;
+      GUI.backgroundColor = new Color(GUI.backgroundColor.r, GUI.backgroundColor.g, GUI.backgroundColor.b, 1);
       if (GUI.Button(new Rect(Screen.width - 250, Screen.height * 0.5F - 83 - 154, 243, 172), string.Empty, Room1Button))
       {
         if (TempVoteFor != 1)
@@ -1316,52 +1311,31 @@ public class MainMatchmaker : MonoBehaviour
     {
       GUI.skin.font = fontBig;
       GUI.color = colorB;
-      float _colorVar1 = MatchHasBegunAlpha;
-      Color _colorFor1 = GUI.color;
-      _colorFor1.a = _colorVar1;
-      GUI.color = _colorFor1;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, MatchHasBegunAlpha);
       GUI.Label(new Rect(Screen.width / 2 - 251 + 3, Screen.height / 11 + 3, 500, 100),
         "- The match has started! -");
       GUI.color = colorW;
-      float _colorVar2 = MatchHasBegunAlpha;
-      Color _colorFor2 = GUI.color;
-      _colorFor2.a = _colorVar2;
-      GUI.color = _colorFor2;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, MatchHasBegunAlpha);
       GUI.Label(new Rect(Screen.width / 2 - 251, Screen.height / 11, 500, 100),
         "- The match has started! -");
-      int _colorVar3 = 1;
-      Color _colorFor3 = GUI.color;
-      _colorFor3.a = _colorVar3;
-      GUI.color = _colorFor3;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
     }
 
     if (MatchFinish == 1 && LateJoined != 1)
     {
       GUI.skin.font = fontVeryBig;
       GUI.color = colorB;
-      float _colorVar1 = MatchFinishShowTimer;
-      Color _colorFor1 = GUI.color;
-      _colorFor1.a = _colorVar1;
-      GUI.color = _colorFor1;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, MatchFinishShowTimer);
       GUI.Label(new Rect(Screen.width / 2 - 205 + 3, Screen.height / 8 + 3, 500, 100), "- Finish! -");
       GUI.color = colorW;
-      float _colorVar2 = MatchFinishShowTimer;
-      Color _colorFor2 = GUI.color;
-      _colorFor2.a = _colorVar2;
-      GUI.color = _colorFor2;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, MatchFinishShowTimer);
       GUI.Label(new Rect(Screen.width / 2 - 205, Screen.height / 8, 500, 100), "- Finish! -");
-      int _colorVar3 = 1;
-      Color _colorFor3 = GUI.color;
-      _colorFor3.a = _colorVar3;
-      GUI.color = _colorFor3;
+      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
     }
 
     GUI.skin.font = font;
     GUI.color = colorW;
-    int _colorVar = 1;
-    Color _colorFor = GUI.backgroundColor;
-    _colorFor.a = _colorVar;
-    GUI.backgroundColor = _colorFor;
+    GUI.backgroundColor = new Color(GUI.backgroundColor.r, GUI.backgroundColor.g, GUI.backgroundColor.b, 1);
     
 
     if (Application.loadedLevelName != "START" && PhotonNetwork.room.playerCount < MinimumPlayersToStart && Warmup != 0)
@@ -1381,61 +1355,34 @@ public class MainMatchmaker : MonoBehaviour
 
     NameWidth = (int)GUI.skin.GetStyle("Label").CalcSize(new GUIContent(KillText)).x;
     GUI.color = colorB;
-    float _colorVar4 = KillTextAlpha;
-    Color _colorFor4 = GUI.color;
-    _colorFor4.a = _colorVar4;
-    GUI.color = _colorFor4;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, KillTextAlpha);
     GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2, Screen.height / 4 + 2, 500, 40), KillText);
     GUI.color = colorW;
-    float _colorVar5 = KillTextAlpha;
-    Color _colorFor5 = GUI.color;
-    _colorFor5.a = _colorVar5;
-    GUI.color = _colorFor5;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, KillTextAlpha);
     GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2, Screen.height / 4, 500, 40), KillText);
-    int _colorVar6 = 1;
-    Color _colorFor6 = GUI.color;
-    _colorFor6.a = _colorVar6;
-    GUI.color = _colorFor6;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
 
     if (JoinStart <= 90)
       JoinText = string.Empty;
     NameWidth = (int)GUI.skin.GetStyle("Label").CalcSize(new GUIContent(JoinText)).x;
     GUI.color = colorB;
-    float _colorVar7 = JoinTextAlpha;
-    Color _colorFor7 = GUI.color;
-    _colorFor7.a = _colorVar7;
-    GUI.color = _colorFor7;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, JoinTextAlpha);
     GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2, Screen.height / 4.5F + 2, 500, 40), JoinText);
     GUI.color = colorW;
-    float _colorVar8 = JoinTextAlpha;
-    Color _colorFor8 = GUI.color;
-    _colorFor8.a = _colorVar8;
-    GUI.color = _colorFor8;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, JoinTextAlpha);
     GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2, Screen.height / 4.5F, 500, 40), JoinText);
-    int _colorVar9 = 1;
-    Color _colorFor9 = GUI.color;
-    _colorFor9.a = _colorVar9;
-    GUI.color = _colorFor9;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
     
     GUI.skin.font = fontAnnouncer;
     NameWidth = (int)GUI.skin.GetStyle("Label").CalcSize(new GUIContent(AnnouncerText)).x;
     GUI.color = colorB;
-    float _colorVar10 = AnnouncerTextAlpha;
-    Color _colorFor10 = GUI.color;
-    _colorFor10.a = _colorVar10;
-    GUI.color = _colorFor10;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, AnnouncerTextAlpha);
 
     GUI.color = new Color(1, 0, 0, 1);
-    float _colorVar11 = AnnouncerTextAlpha;
-    Color _colorFor11 = GUI.color;
-    _colorFor11.a = _colorVar11;
-    GUI.color = _colorFor11;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, AnnouncerTextAlpha);
     GUI.DrawTexture(new Rect(Screen.width / 2 - 512 * AnnouncerScale / 2, Screen.height / 3.4F + 20 - 128 * AnnouncerScale / 2, 512 * AnnouncerScale, 128 * AnnouncerScale), kill_img);
 
-    int _colorVar12 = 1;
-    Color _colorFor12 = GUI.color;
-    _colorFor12.a = _colorVar12;
-    GUI.color = _colorFor12;
+    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
 
     GUI.skin.font = font;
     
@@ -1520,10 +1467,7 @@ public class MainMatchmaker : MonoBehaviour
       //Send a Chat message
       if (PchatStart == true)
       {
-        int _colorVarC = 0;
-        Color _colorForC = GUI.backgroundColor;
-        _colorForC.a = _colorVarC;
-        GUI.backgroundColor = _colorForC;
+        GUI.backgroundColor = new Color(GUI.backgroundColor.r, GUI.backgroundColor.g, GUI.backgroundColor.b, 0);
 
         if (Event.current.type == EventType.KeyUp && Event.current.keyCode == KeyCode.Return) PchatStart = false;
         if (Event.current.type == EventType.MouseDown && Event.current.button >= 0) PchatStart = false;
@@ -1579,10 +1523,7 @@ public class MainMatchmaker : MonoBehaviour
     }
     #endregion
 
-    int _colorVarB = 0;
-    Color _colorForB = GUI.backgroundColor;
-    _colorForB.a = _colorVarB;
-    GUI.backgroundColor = _colorForB;
+    GUI.backgroundColor = new Color(GUI.backgroundColor.r, GUI.backgroundColor.g, GUI.backgroundColor.b, 0);
     if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty))
     {
       Debug.Log("Clicked");
@@ -1894,14 +1835,6 @@ public class MainMatchmaker : MonoBehaviour
     VoteUbahn = 0;
     VoteCyro = 0;
     TempVoteBack = string.Empty;
-
-    Warmup = 1;
-    MatchFinish = 0;
-    MatchFinishShow = 0;
-    JoinTextAlpha = 1;
-    JoinText = string.Empty;
-    JoinStart = 0;
-    MatchWinner = "none";
 
     this.Scoreboard.Player1Name = "none";
     this.Scoreboard.Player2Name = "none";
