@@ -584,17 +584,17 @@ public class MainMatchmaker : MonoBehaviour
         photonView.RPC("WarmupToZeroAndTheWinner", PhotonTargets.AllBuffered, MatchWinner);
         var p0 = 0;
         int p1 = 0, p2 = 0, p3 = 0, p4 = 0, p5 = 0, p6 = 0;
-        var p_temp = string.Empty;
+        var bestName = string.Empty;
         int P_kills;
-        int P_inListTwice = 0;
-        int P_returnv = 0, P_temp = 0, P1_order = 0, P2_order = 0, P3_order = 0, P4_order = 0, P5_order = 0, P6_order = 0;
+        int place = 0;
+        int previousKills = 0, P1_order = 0, P2_order = 0, P3_order = 0, P4_order = 0, P5_order = 0, P6_order = 0;
         int P_d;
 
         while (p0 < 6)
         {
           p0 += 1;
           
-          p_temp = "none";
+          bestName = "none";
           P_kills = -2;
           P_d = -2;
           
@@ -602,7 +602,7 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player1Kills)
             {
-              p_temp = Scoreboard.Player1Name;
+              bestName = Scoreboard.Player1Name;
               P_kills = Scoreboard.Player1Kills;
               P_d = Scoreboard.Player1Deaths;
             }
@@ -611,7 +611,7 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player2Kills)
             {
-              p_temp = Scoreboard.Player2Name;
+              bestName = Scoreboard.Player2Name;
               P_kills = Scoreboard.Player2Kills;
               P_d = Scoreboard.Player2Deaths;
             }
@@ -620,7 +620,7 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player3Kills)
             {
-              p_temp = Scoreboard.Player3Name;
+              bestName = Scoreboard.Player3Name;
               P_kills = Scoreboard.Player3Kills;
               P_d = Scoreboard.Player3Deaths;
             }
@@ -629,7 +629,7 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player4Kills)
             {
-              p_temp = Scoreboard.Player4Name;
+              bestName = Scoreboard.Player4Name;
               P_kills = Scoreboard.Player4Kills;
               P_d = Scoreboard.Player4Deaths;
             }
@@ -638,7 +638,7 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player5Kills)
             {
-              p_temp = Scoreboard.Player5Name;
+              bestName = Scoreboard.Player5Name;
               P_kills = Scoreboard.Player5Kills;
               P_d = Scoreboard.Player5Deaths;
             }
@@ -647,37 +647,36 @@ public class MainMatchmaker : MonoBehaviour
           {
             if (P_kills < Scoreboard.Player6Kills)
             {
-              p_temp = Scoreboard.Player6Name;
+              bestName = Scoreboard.Player6Name;
               P_kills = Scoreboard.Player6Kills;
               P_d = Scoreboard.Player6Deaths;
             } 
           }
 
-          if (p_temp == Scoreboard.Player1Name) p1 = 1;
-          if (p_temp == Scoreboard.Player2Name) p2 = 1;
-          if (p_temp == Scoreboard.Player3Name) p3 = 1;
-          if (p_temp == Scoreboard.Player4Name) p4 = 1;
-          if (p_temp == Scoreboard.Player5Name) p5 = 1;
-          if (p_temp == Scoreboard.Player6Name) p6 = 1;
+          if (bestName == Scoreboard.Player1Name) p1 = 1;
+          if (bestName == Scoreboard.Player2Name) p2 = 1;
+          if (bestName == Scoreboard.Player3Name) p3 = 1;
+          if (bestName == Scoreboard.Player4Name) p4 = 1;
+          if (bestName == Scoreboard.Player5Name) p5 = 1;
+          if (bestName == Scoreboard.Player6Name) p6 = 1;
           
 
-          if (P_temp == P_kills)
+          if (previousKills == P_kills)
           {
 
           }
           else
           {
-            P_inListTwice++;
+            place++;
           }
-          P_returnv = P_inListTwice;  
-          P_temp = P_kills;
+          previousKills = P_kills;
 
-          if (p_temp == Scoreboard.Player1Name) P1_order = P_returnv;
-          if (p_temp == Scoreboard.Player2Name) P2_order = P_returnv;
-          if (p_temp == Scoreboard.Player3Name) P3_order = P_returnv;
-          if (p_temp == Scoreboard.Player4Name) P4_order = P_returnv;
-          if (p_temp == Scoreboard.Player5Name) P5_order = P_returnv;
-          if (p_temp == Scoreboard.Player6Name) P6_order = P_returnv;
+          if (bestName == Scoreboard.Player1Name) P1_order = place;
+          if (bestName == Scoreboard.Player2Name) P2_order = place;
+          if (bestName == Scoreboard.Player3Name) P3_order = place;
+          if (bestName == Scoreboard.Player4Name) P4_order = place;
+          if (bestName == Scoreboard.Player5Name) P5_order = place;
+          if (bestName == Scoreboard.Player6Name) P6_order = place;
         }
 
         photonView.RPC("Points", PhotonTargets.Others, Scoreboard.Player1Name, P1_order, Scoreboard.Player2Name, P2_order, Scoreboard.Player3Name, P3_order, Scoreboard.Player4Name, P4_order, Scoreboard.Player5Name, P5_order, Scoreboard.Player6Name, P6_order);
