@@ -12,7 +12,7 @@ public class Cam : MonoBehaviour {
 
     private GameObject Hitsound;
 
-    private Transform dummy;
+    private Transform Player1;
     private Transform RailgunProj;
 
     private Transform WAFFEInsta1;
@@ -58,7 +58,7 @@ public class Cam : MonoBehaviour {
 
         Application.targetFrameRate = 120;
 
-        dummy = 		 GameObject.Find("Player1").transform;
+        Player1 = 		 GameObject.Find("Player1").transform;
         RailgunProj = 	 GameObject.Find("RailgunProj").transform;
         WAFFEInsta1 = 	 GameObject.Find("WAFFEInsta1").transform;
         WaffeInstaDummy= GameObject.Find("WaffeInstaDummy").transform;
@@ -195,9 +195,9 @@ public class Cam : MonoBehaviour {
         if (IsDeath == 0) {
             // Yaw turns the player body, and the camera copies that yaw, so movement follows the
             // view direction.
-            dummy.transform.Rotate(0, Input.GetAxis("Mouse X") * MainSettings.InputMousespeed, 0, Space.Self);
+            Player1.transform.Rotate(0, Input.GetAxis("Mouse X") * MainSettings.InputMousespeed, 0, Space.Self);
             Vector3 camAngles = transform.eulerAngles;
-            camAngles.y = dummy.transform.eulerAngles.y;
+            camAngles.y = Player1.transform.eulerAngles.y;
             transform.eulerAngles = camAngles;
             
             // Pitch builds up in rotateV and is clamped to ±89 degrees, so the view never flips
@@ -250,15 +250,15 @@ public class Cam : MonoBehaviour {
 
         // The camera eases toward the player on each axis by 12*dt per frame, with the eye 0.45
         // above. For example, at 120 fps the factor is 0.1.
-        float PlayerCamPosZS = Mathf.Lerp(transform.position.z, dummy.transform.position.z, 12 * Time.deltaTime);
+        float PlayerCamPosZS = Mathf.Lerp(transform.position.z, Player1.transform.position.z, 12 * Time.deltaTime);
         Vector3 camPos = transform.position;
         camPos.z = PlayerCamPosZS;
         transform.position = camPos;
-        float PlayerCamPosYS = Mathf.Lerp(transform.position.y, dummy.transform.position.y + 0.45f, 12 * Time.deltaTime);
+        float PlayerCamPosYS = Mathf.Lerp(transform.position.y, Player1.transform.position.y + 0.45f, 12 * Time.deltaTime);
         camPos = transform.position;
         camPos.y = PlayerCamPosYS;
         transform.position = camPos;
-        float PlayerCamPosXS = Mathf.Lerp(transform.position.x, dummy.transform.position.x, 12 * Time.deltaTime);
+        float PlayerCamPosXS = Mathf.Lerp(transform.position.x, Player1.transform.position.x, 12 * Time.deltaTime);
         camPos = transform.position;
         camPos.x = PlayerCamPosXS;
         transform.position = camPos;
@@ -277,40 +277,40 @@ public class Cam : MonoBehaviour {
 		// Sway: the weapon drifts up to 0.08 opposite to the movement direction at 5*dt per frame,
 		// and returns to 0 when idle.
 		if (Player.Mforward == true) {
-			float jump = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, -0.08f, 5 * Time.deltaTime);
+			float swayZ = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, -0.08f, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.z = jump;
+            localPos.z = swayZ;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
 		else if (Player.Mback == true) {
-			float jump = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, 0.08f, 5 * Time.deltaTime);
+			float swayZ = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, 0.08f, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.z = jump;
+            localPos.z = swayZ;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
 		else if ((Player.Mback == false) && (Player.Mforward == false)) {
-			float jump = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, 0, 5 * Time.deltaTime);
+			float swayZ = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.z, 0, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.z = jump;
+            localPos.z = swayZ;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
 
 		if (Player.Mleft == true) {
-			float jump = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, 0.08f, 5 * Time.deltaTime);
+			float swayX = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, 0.08f, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.x = jump;
+            localPos.x = swayX;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
 		else if (Player.Mright == true) {
-			float jump = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, -0.08f, 5 * Time.deltaTime);
+			float swayX = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, -0.08f, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.x = jump;
+            localPos.x = swayX;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
 		else if ((Player.Mleft == false) && (Player.Mright == false)) {
-			float jump2 = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, 0, 5 * Time.deltaTime);
+			float swayX = Mathf.Lerp(WaffeInstaDummy.transform.localPosition.x, 0, 5 * Time.deltaTime);
             Vector3 localPos = WaffeInstaDummy.transform.localPosition;
-            localPos.x = jump2;
+            localPos.x = swayX;
             WaffeInstaDummy.transform.localPosition = localPos;
 		}
     }

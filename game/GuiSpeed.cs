@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class GuiSpeed : MonoBehaviour {
 
-    private Rigidbody MainCam;
+    private Rigidbody PlayerRigidbody;
 
     void Awake() {
-        MainCam = GameObject.Find("Player1").rigidbody;
+        PlayerRigidbody = GameObject.Find("Player1").rigidbody;
     }
 
     void Update () {
- 			guiText.text = MainCam.velocity.magnitude.ToString();
+ 			guiText.text = PlayerRigidbody.velocity.magnitude.ToString();
 	}
 }
