@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class HighScoresJava : MonoBehaviour
@@ -71,10 +70,6 @@ public class HighScoresJava : MonoBehaviour
     }
 
     public virtual void OnGUI()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }

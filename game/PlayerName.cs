@@ -29,8 +29,4 @@ public class PlayerName : MonoBehaviour
         if (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return && typedName != string.Empty)
             PlayerName.Name = typedName;
     }
-
-    public virtual void Main()
-    {
-    }
 }

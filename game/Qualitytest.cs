@@ -9,13 +9,4 @@ public class Qualitytest : MonoBehaviour
     /// A negative bias favours finer mip levels, so the texture looks sharper at a distance.
     /// </summary>
     public virtual void Start() => renderer.material.mainTexture.mipMapBias = -0.5f;
-
-    public virtual void Main()
-    {
-    }
-
-    public Qualitytest()
-    {
-
-    }
 }

@@ -4,13 +4,13 @@ using UnityEngine;
 [Serializable]
 public class _Gui_RatSide : MonoBehaviour
 {
-    private int NameWidth = default(int);
-    public Texture rat = default(Texture);
-    public Texture grau = default(Texture);
-    public Texture logo = default(Texture);
-    public Font font = default(Font);
-    private float fader = default(float);
-    private int runta2 = 310;
+    private int NameWidth;
+    public Texture rat;
+    public Texture grau;
+    public Texture logo;
+    public Font font;
+    private float fader;
+    private int creditsOffsetY = 310;
 
 
     public virtual void Start()
@@ -34,20 +34,20 @@ public class _Gui_RatSide : MonoBehaviour
         GUI.color = new Color(0, 0, 0, 1);
         // Black copies offset by two pixels form a drop shadow under the white text drawn
         // afterwards.
-        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2 + 7, Screen.height / 2 - 240 + 2 + 70 + runta2, 600, 40), "Alex Morgan ( )");
+        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2 + 7, Screen.height / 2 - 240 + 2 + 70 + creditsOffsetY, 600, 40), "Alex Morgan ( )");
         NameWidth = (int) GUI.skin.GetStyle("Label").CalcSize(new GUIContent("Alex Morgan ( )")).x;
         GUI.color = new Color(0, 0, 0, 1);
-        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2 + 7, Screen.height / 2 - 240 + 2 + 70 + runta2, 600, 40), "Alex Morgan ( )");
+        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 2 + 7, Screen.height / 2 - 240 + 2 + 70 + creditsOffsetY, 600, 40), "Alex Morgan ( )");
         if (Application.isWebPlayer)
-            GUI.Label(new Rect(Screen.width / 2 + 63 + 2 + 7, Screen.height / 2 - 240 + 70 + runta2 - 1 + 2, 600, 40), "c");
+            GUI.Label(new Rect(Screen.width / 2 + 63 + 2 + 7, Screen.height / 2 - 240 + 70 + creditsOffsetY - 1 + 2, 600, 40), "c");
         else
-            GUI.Label(new Rect(Screen.width / 2 + 55 + 2 + 7, Screen.height / 2 - 240 + 70 + runta2 - 1 + 2, 600, 40), "c");
+            GUI.Label(new Rect(Screen.width / 2 + 55 + 2 + 7, Screen.height / 2 - 240 + 70 + creditsOffsetY - 1 + 2, 600, 40), "c");
         GUI.color = new Color(1, 1, 1, 1);
-        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 7, Screen.height / 2 - 240 + 70 + runta2, 600, 40), "Alex Morgan ( )");
+        GUI.Label(new Rect(Screen.width / 2 - NameWidth / 2 + 7, Screen.height / 2 - 240 + 70 + creditsOffsetY, 600, 40), "Alex Morgan ( )");
         if (Application.isWebPlayer)
-            GUI.Label(new Rect(Screen.width / 2 + 63 + 7, Screen.height / 2 - 240 + 70 + runta2 - 1, 600, 40), "c");
+            GUI.Label(new Rect(Screen.width / 2 + 63 + 7, Screen.height / 2 - 240 + 70 + creditsOffsetY - 1, 600, 40), "c");
         else
-            GUI.Label(new Rect(Screen.width / 2 + 55 + 7, Screen.height / 2 - 240 + 70 + runta2 - 1, 600, 40), "c");
+            GUI.Label(new Rect(Screen.width / 2 + 55 + 7, Screen.height / 2 - 240 + 70 + creditsOffsetY - 1, 600, 40), "c");
         // Drawn last so it covers everything above; alpha rises with fader, so at 0 it is
         // invisible and from 1 on it is fully black.
         GUI.color = new Color(0, 0, 0, fader);
@@ -63,10 +63,4 @@ public class _Gui_RatSide : MonoBehaviour
         // The 1.1 threshold keeps a fully black frame on screen briefly before the load.
         if (fader >= 1.1f) Application.LoadLevel("START");
     }
-
-    public virtual void Main()
-    {
-    }
-
-    public _Gui_RatSide() => runta2 = 310;
 }

@@ -12,8 +12,4 @@ public class _RenameToMesh : MonoBehaviour
             child.name = "mesh";
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
