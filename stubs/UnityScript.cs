@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime that the converted scripts call.
+// Stand-in for the UnityScript runtime that the scripts call.
 using System.Globalization;
 
 namespace UnityScript.Lang
